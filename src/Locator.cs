@@ -95,8 +95,16 @@ namespace Talbenor.WebLocator
         
         private void DisplayInBrowser(string url)
         {
-            // A URL passed to Process.Start opens in the default browser.
-            Process.Start(url);
+            // On Unix the URL goes to xdg-open, which opens the default browser; elsewhere a URL
+            // passed to Process.Start opens in the default browser.
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+            {
+                Process.Start("xdg-open", url);
+            }
+            else
+            {
+                Process.Start(url);
+            }
         }
 
         public Coords GetLatLonFromSelectedItem(MapManager sis)
