@@ -34,6 +34,8 @@ namespace Talbenor.WebLocator
             }
             catch (IOException)
             {
+                // Without its data files the add-in has no menu texts or URLs, so it does not load.
+                throw;
             }
 
             // Creat the Locator

@@ -41,6 +41,10 @@ namespace Talbenor.WebLocator.Tests
             Assert.All(entries[0].MenuItems, item => Assert.NotNull(item.Image));
             Assert.Equal(0, entries[1].MaxSelection);
             Assert.NotNull(entries[1].Image);
+
+            // Without its data files the add-in does not load, and says which file is missing.
+            Directory.SetCurrentDirectory(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName);
+            Assert.ThrowsAny<IOException>(() => new Loader(new SisApplication()));
         }
 
         [Theory]
