@@ -2,6 +2,7 @@ namespace Talbenor.WebLocator
 {
     using System;
     using System.Diagnostics;
+    using System.Globalization;
     using System.Windows.Forms;
     using Talbenor.SIS.GisLink.Library;
 
@@ -88,9 +89,9 @@ namespace Talbenor.WebLocator
 
         private string FormatWebLocatorUrl(string url, Coords coords)
         {
-            // {0} takes latitude and {1} longitude; for example, "...?q={0},{1}" with 51.5 and
-            // -0.12 gives "...?q=51.5,-0.12".
-            return string.Format(url, coords.x, coords.y);
+            // {0} takes latitude and {1} longitude, with a point as decimal separator whatever the
+            // culture; for example, "...?q={0},{1}" with 51.5 and -0.12 gives "...?q=51.5,-0.12".
+            return string.Format(CultureInfo.InvariantCulture, url, coords.x, coords.y);
         }
         
         private void DisplayInBrowser(string url)

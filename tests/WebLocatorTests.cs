@@ -2,6 +2,7 @@ namespace Talbenor.WebLocator.Tests
 {
     using System;
     using System.Collections.Generic;
+    using System.Globalization;
     using System.IO;
     using System.Linq;
     using System.Resources;
@@ -48,12 +49,23 @@ namespace Talbenor.WebLocator.Tests
         }
 
         [Theory]
-        [InlineData(0, "https://www.bing.com/maps?cp=51.5073973408772~-0.127803315471684&lvl=16")]
-        [InlineData(1, "https://www.google.com/maps/@51.5073973408772,-0.127803315471684,16z")]
-        public void ServiceEntryOpensTheSelectedItem(int entry, string url)
+        [InlineData(0, "en-US", "https://www.bing.com/maps?cp=51.5073973408772~-0.127803315471684&lvl=16")]
+        [InlineData(1, "en-US", "https://www.google.com/maps/@51.5073973408772,-0.127803315471684,16z")]
+        [InlineData(1, "de-DE", "https://www.google.com/maps/@51.5073973408772,-0.127803315471684,16z")]
+        public void ServiceEntryOpensTheSelectedItem(int entry, string culture, string url)
         {
-            this.map.SelectedItems.Add(london);
-            this.application.ContextMenu.MenuItems[0].MenuItems[entry].Click(new SisClickArgs(this.map));
+            CultureInfo previous = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo(culture);
+            try
+            {
+                this.map.SelectedItems.Add(london);
+                this.application.ContextMenu.MenuItems[0].MenuItems[entry].Click(new SisClickArgs(this.map));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = previous;
+            }
+
             Assert.Equal(new[] { url }, this.OpenedUrls());
         }
 
