@@ -36,26 +36,28 @@ namespace Talbenor.WebLocator
 
         public string GetUrlFromClick(ResourceItems services)
         {
-            // Create the web service chooser dialog
-            formChooseMapping chooseWebViewer = new formChooseMapping(this.localisation);
-            // Blocks until a button sets DialogResult; the designer hides the control box. Any
-            // result other than Cancel counts as a choice.
-            chooseWebViewer.ShowDialog();
+            // Create the web service chooser dialog; it is disposed once the choice is read
+            using (formChooseMapping chooseWebViewer = new formChooseMapping(this.localisation))
+            {
+                // Blocks until a button sets DialogResult; the designer hides the control box. Any
+                // result other than Cancel counts as a choice.
+                chooseWebViewer.ShowDialog();
 
-            // Get the result
-            if (chooseWebViewer.DialogResult == DialogResult.Cancel)
-            {
-                return null; // cancelled
-            }
+                // Get the result
+                if (chooseWebViewer.DialogResult == DialogResult.Cancel)
+                {
+                    return null; // cancelled
+                }
 
-            // Return the web service of the radio button checked
-            if (chooseWebViewer.BingRadioBtn.Checked)
-            {
-                return services.items["LiveBingUrl"];
-            }
-            else
-            {
-                return services.items["LiveGoogleUrl"]; 
+                // Return the web service of the radio button checked
+                if (chooseWebViewer.BingRadioBtn.Checked)
+                {
+                    return services.items["LiveBingUrl"];
+                }
+                else
+                {
+                    return services.items["LiveGoogleUrl"]; 
+                }
             }
         }
 
